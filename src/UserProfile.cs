@@ -318,7 +318,7 @@ public class UserProfile : MonoBehaviour
 	/// <summary>
 	/// Games_Since_Ad is not written here; updateGameAdValues keeps it.
 	/// </summary>
-	public void SaveUserProfile(bool dispatchChange)
+	public void SaveUserProfile(bool dispatchChange = false)
 	{
 		GLPlayerPrefs.SetIntArray(PlayerPrefKeys.Scope, PlayerPrefKeys.Deck_Ids, CardUnlockIDs.ToArray() );
 		GLPlayerPrefs.SetIntArray(PlayerPrefKeys.Scope, PlayerPrefKeys.Background_Ids, BackgroundUnlockIDs.ToArray() );
