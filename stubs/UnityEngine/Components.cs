@@ -82,13 +82,15 @@ namespace UnityEngine.UI
     {
         public string text = "";
 
+        public Text() => color = new Color(0, 0, 0);
+
         internal override string Describe() => " \"" + text + "\" " + color;
     }
 
     public class Toggle : MonoBehaviour
     {
         public Events.UnityEvent onValueChanged = new Events.UnityEvent();
-        public bool on;
+        public bool on = true;
 
         /// <summary>A change raises onValueChanged.</summary>
         public bool isOn

@@ -118,7 +118,7 @@ namespace UnityEngine
         static IEnumerable<MonoBehaviour> Live() =>
             all.Where(g => g.live).SelectMany(g => g.components.OfType<MonoBehaviour>());
 
-        internal static IEnumerable<GameObject> Active() => all.Where(g => g.activeInHierarchy);
+        public static IEnumerable<GameObject> Active() => all.Where(g => g.activeInHierarchy);
 
         internal static void Activate()
         {
@@ -207,21 +207,37 @@ namespace UnityEngine
         public static string Screen()
         {
             StringBuilder sb = new StringBuilder();
-            foreach (GameObject go in all.Where(g => g.parent == null))
-                Print(go, 0, sb);
+            Print(all.Where(g => g.parent == null), 0, sb);
             return sb.ToString();
         }
 
-        static void Print(GameObject go, int depth, StringBuilder sb)
+        /// <summary>Runs of equal lines, such as a stack of face-down cards, show once with a count.</summary>
+        static void Print(IEnumerable<GameObject> objects, int depth, StringBuilder sb)
         {
-            if (!go.activeSelf)
-                return;
-            sb.Append(new string(' ', depth * 2)).Append(go.name);
+            string previous = null;
+            int count = 0;
+            foreach (string text in objects.Where(g => g.activeSelf).Select(g => Describe(g, depth)).Append(null))
+            {
+                if (text == previous)
+                {
+                    count++;
+                    continue;
+                }
+                if (previous != null)
+                    sb.Append(previous.TrimEnd('\n')).AppendLine(count > 1 ? " x" + count : "");
+                previous = text;
+                count = 1;
+            }
+        }
+
+        static string Describe(GameObject go, int depth)
+        {
+            StringBuilder sb = new StringBuilder(new string(' ', depth * 2) + go.name);
             foreach (Component c in go.components)
                 sb.Append(c.Describe());
             sb.AppendLine();
-            foreach (Transform child in go.transform.children)
-                Print(child.gameObject, depth + 1, sb);
+            Print(go.transform.children.Select(t => t.gameObject), depth + 1, sb);
+            return sb.ToString();
         }
     }
 }
