@@ -146,12 +146,12 @@ public class DeckHolder : MonoBehaviour {
 
 		List<Card> d3 = new List<Card>();
 		for(int j = 0; j < i; j++){
-			Card randomCard = d2[j];
+			Card randomCard = d2[0];
 			if(randomCard != null){
 				d3.Add(randomCard);				
 			}
-			// Each pass removes d2's first element while j still grows, so the beehive takes every
-			// other card from the shuffled order, not the first i.
+			// Each pass removes d2's first element, so the beehive takes the first i cards of the
+			// shuffled order.
 			d2.Remove(randomCard);	
 		}
 		i = d3.Count;

@@ -42,6 +42,8 @@ public class MetaButtonsController : MonoBehaviour
 
     public void RestartGame()
     {
+        SFXManager.Instance.playMenuButton();
+        UserProfile.Instance.StartGame();
     }
 
 }

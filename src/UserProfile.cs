@@ -160,6 +160,7 @@ public class UserProfile : MonoBehaviour
 	/// allowContinue is ignored, so the game starts whatever the ad outcome.
 	/// </summary>
 	public void HandleAdResult(bool allowContinue){
+		AdController.OnShownResult -= HandleAdResult;
 		doGameStart ();
 	}
 

@@ -154,6 +154,8 @@ namespace UnityEngine
         /// <summary>New components' public List, array and [Serializable] class fields start non-null.</summary>
         internal Component AddComponent(Type type)
         {
+            if (components.Count > 0 && typeof(Transform).IsAssignableFrom(type))
+                return transform;
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             for (Type t = type; t != typeof(Component); t = t.BaseType)
