@@ -24,6 +24,7 @@ namespace UnityEngine
         static readonly List<GameObject> toDestroy = new List<GameObject>();
         static readonly List<Invocation> invokes = new List<Invocation>();
         static string pendingScene;
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         class Invocation
         {
@@ -185,16 +186,16 @@ namespace UnityEngine
         /// <summary>Calls a message by name on the most derived type, public or not; exceptions are logged.</summary>
         internal static void Send(Component c, string name, params object[] args)
         {
-            for (Type t = c.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+            (Type, string, int) key = (c.GetType(), name, args.Length);
+            if (!methods.TryGetValue(key, out MethodInfo m))
             {
-                MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-                    .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
-                if (m == null)
-                    continue;
-                try { m.Invoke(c, args); }
-                catch (TargetInvocationException e) { Fail(e.InnerException); }
-                return;
+                for (Type t = c.GetType(); m == null && t != typeof(Component); t = t.BaseType)
+                    m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+                        .FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args.Length);
+                methods[key] = m;
             }
+            try { m?.Invoke(c, args); }
+            catch (TargetInvocationException e) { Fail(e.InnerException); }
         }
 
         public static void Fail(Exception e)

@@ -10,8 +10,21 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name = "";
+        string objectName = "";
         internal bool destroyed;
+
+        /// <summary>A component's name is its object's.</summary>
+        public string name
+        {
+            get => this is Component c ? c.gameObject.name : objectName;
+            set
+            {
+                if (this is Component c)
+                    c.gameObject.name = value;
+                else
+                    objectName = value;
+            }
+        }
 
         internal virtual bool Dead => destroyed;
 
