@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
@@ -83,17 +84,21 @@ public static class Program
     }
 
     /// <summary>
-    /// An active object by name or by path of parent names (Slot3/Cell2); NAME:N takes the Nth
-    /// of several with that name.
+    /// An active object by name, or by a path of names from an object down through its children
+    /// (Slot3/Cell2); NAME:N takes the Nth of several with that name.
     /// </summary>
     public static GameObject Find(string path)
     {
-        string[] parts = path.Split(':');
-        string[] names = parts[0].Split('/');
-        int n = parts.Length > 1 ? int.Parse(parts[1]) : 1;
-        return Engine.Active().Where(g => Matches(g, names, names.Length - 1)).Skip(n - 1).FirstOrDefault();
+        IEnumerable<GameObject> found = Engine.Active();
+        GameObject match = null;
+        foreach (string part in path.Split('/'))
+        {
+            string[] name = part.Split(':');
+            match = found.Where(g => g.name == name[0]).Skip(name.Length > 1 ? int.Parse(name[1]) - 1 : 0).FirstOrDefault();
+            if (match == null)
+                return null;
+            found = match.transform.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf);
+        }
+        return match;
     }
-
-    static bool Matches(GameObject go, string[] names, int i) =>
-        i < 0 || go != null && go.name == names[i] && (i == 0 || go.transform.parent != null && Matches(go.transform.parent.gameObject, names, i - 1));
 }
