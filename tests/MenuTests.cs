@@ -50,16 +50,17 @@ public class MenuTests : HostTest
     {
         Program.Start(SceneNames.MAIN_MENU);
         Run("wait 1.2", "click Start", "wait 1", "click TempSave", "click TempSave", "click SettingsButton", "wait 1",
-            "click Sound", "click Music");
+            "click Sound", "click Music", "click MainMenuButton", "wait 1.2", "click RewardsButton", "wait 1",
+            "click DeckItem(Clone):2", "click Yes", "click BackgroundItem(Clone):2", "click Yes");
         Engine.Quit();
 
         PlayerPrefs.FilePath = prefsFile;
         Program.Start(SceneNames.MAIN_MENU);
         Run("wait 1.2");
         UserProfile profile = UserProfile.Instance;
-        Assert.Equal(new[] { 2, 2000, 2 }, new[] { profile.wins, profile.points, profile.coins });
-        Assert.Equal(new[] { 0 }, profile.CardUnlockIDs);
-        Assert.Equal(new[] { 0 }, profile.BackgroundUnlockIDs);
+        Assert.Equal(new[] { 2, 2000, 0 }, new[] { profile.wins, profile.points, profile.coins });
+        Assert.Equal(new[] { 0, 1 }, profile.CardUnlockIDs);
+        Assert.Equal(new[] { 0, 1 }, profile.BackgroundUnlockIDs);
         Assert.True(profile.isSFXMuted());
         Assert.True(profile.isMuicMuted());
         Assert.False(profile.firstGame);

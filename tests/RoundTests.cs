@@ -69,7 +69,7 @@ public class RoundTests : HostTest
     [Fact]
     public void ThirteenSetsWinSaveAndTallyTheRound()
     {
-        Leaderboards.HighGame.best = 0;
+        Leaderboards.HighGame.best = Leaderboards.OverallPoints.best = 0;
         Program.Start(SceneNames.MAIN_MENU);
         UserProfile.Instance.SaveUserGameData(0, 600);
         Engine.Quit();
@@ -86,6 +86,7 @@ public class RoundTests : HostTest
         Assert.InRange(profile.points - 600, round.getOverallPoints() - 20, round.getOverallPoints());
         Assert.True(Achievements.win_1.IsUnlocked);
         Assert.Equal(profile.points - 600, Leaderboards.HighGame.best);
+        Assert.Equal(profile.points, Leaderboards.OverallPoints.best);
 
         Run("wait 4.6");
         Assert.Null(Program.Find("Breakdown"));
