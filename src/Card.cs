@@ -44,9 +44,7 @@ public class Card : MonoBehaviour {
 	}
 
 	public void turnOffPhysics(){
-		Rigidbody2D body = GetComponent<Rigidbody2D>();
-		body.simulated = false;
-		body.velocity = new Vector2(0, 0);
+		GetComponent<Rigidbody2D>().simulated = false;
 	}
 
 	/// <summary>

@@ -226,7 +226,6 @@ namespace UnityEngine
         internal override bool Dead => gameObject is null || gameObject.destroyed;
 
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
 
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
@@ -260,7 +259,6 @@ namespace UnityEngine
         public Vector3 localPosition;
         public Vector3 localScale = new Vector3(1, 1, 1);
         public Vector3 localEulerAngles;
-        public Quaternion localRotation;
 
         public Transform parent
         {
