@@ -72,8 +72,12 @@ public static class Program
                 case "ad":
                     Advertisement.nextResult = Enum.Parse<ShowResult>(words[1], true);
                     return "";
+                case "pause":
+                case "resume":
+                    Engine.Pause(words[0] == "pause");
+                    return "";
                 default:
-                    return "commands: show, click NAME, drag CARD CELL, key KEY, wait SECONDS, ad finished|skipped|failed, quit";
+                    return "commands: show, click NAME, drag CARD CELL, key KEY, wait SECONDS, ad finished|skipped|failed, pause, resume, quit";
             }
         }
         catch (Exception e)

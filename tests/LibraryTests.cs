@@ -34,10 +34,10 @@ public class LibraryTests : HostTest
         Timer timer = new GameObject().AddComponent<Timer>();
         Thread.Sleep(2300);
         Assert.Equal(2UL, timer.Seconds());
-        timer.gameObject.SendMessage("OnApplicationPause", true);
+        Run("pause");
         Thread.Sleep(1200);
         Assert.Equal(2UL, timer.Seconds());
-        timer.gameObject.SendMessage("OnApplicationPause", false);
+        Run("resume");
         Thread.Sleep(1100);
         Assert.Equal(3UL, timer.Seconds());
     }

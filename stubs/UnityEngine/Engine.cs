@@ -116,6 +116,13 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
+        /// <summary>Sends OnApplicationPause to every running script as the app goes to the background or comes back.</summary>
+        public static void Pause(bool paused)
+        {
+            foreach (MonoBehaviour m in Live().ToList())
+                Send(m, "OnApplicationPause", paused);
+        }
+
         static IEnumerable<MonoBehaviour> Live() =>
             all.Where(g => g.live).SelectMany(g => g.components.OfType<MonoBehaviour>());
 

@@ -207,12 +207,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>() =>
             GetComponent<T>() is T t && t != null ? t : parent == null ? default : parent.gameObject.GetComponentInParent<T>();
 
-        public void SendMessage(string methodName, object value)
-        {
-            foreach (Component c in components.ToList())
-                Engine.Send(c, methodName, value);
-        }
-
         public static GameObject FindWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
 
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Active().Where(g => g.tag == tag).ToArray();
