@@ -24,18 +24,14 @@ public class ShopTests : HostTest
         Assert.Single(UnityEngine.Object.FindObjectsOfType<SettingsScreen>());
         Assert.Null(Program.Find("Restart"));
         Assert.Null(Program.Find("MainMenuButton"));
-        Run("click Sound", "click Music", "click CloseSettings", "wait 1");
+        Assert.Contains("mixer SFXMixer: SFXVolume -100", Run("click Sound", "click Music", "click CloseSettings", "wait 1"));
         Assert.Null(Program.Find("Settings(Clone)"));
         Assert.True(UserProfile.Instance.isSFXMuted());
         Assert.True(UserProfile.Instance.isMuicMuted());
-        Object<SFXManager>().sfxMixer.GetFloat("SFXVolume", out float volume);
-        Assert.Equal(-100, volume);
 
         Run("click SettingsButton", "wait 0.5");
         Assert.False(Get<Toggle>("Sound").isOn);
-        Run("click Sound");
-        Object<SFXManager>().sfxMixer.GetFloat("SFXVolume", out volume);
-        Assert.Equal(0, volume);
+        Assert.Contains("mixer SFXMixer: SFXVolume 0", Run("click Sound"));
         Run("click Tutorial", "wait 1");
         Assert.NotNull(Program.Find("FirstDragStep"));
     }

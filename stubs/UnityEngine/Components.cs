@@ -28,13 +28,13 @@ namespace UnityEngine.Audio
     {
         readonly Dictionary<string, float> floats = new Dictionary<string, float>();
 
+        /// <summary>Keeps the value and logs it, as the sounds are logged.</summary>
         public bool SetFloat(string name, float value)
         {
             floats[name] = value;
+            Debug.Log("mixer " + this.name + ": " + name + " " + value);
             return true;
         }
-
-        public bool GetFloat(string name, out float value) => floats.TryGetValue(name, out value);
     }
 }
 
