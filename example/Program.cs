@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -28,6 +29,9 @@ public static class Program
     public static void Start(string scene)
     {
         Scenes.Register();
+        // The service holds every achievement and leaderboard the game declares from the start.
+        RuntimeHelpers.RunClassConstructor(typeof(Trollpants.CloudOnce.Achievements).TypeHandle);
+        RuntimeHelpers.RunClassConstructor(typeof(Trollpants.CloudOnce.Leaderboards).TypeHandle);
         Engine.Load(scene);
         Engine.Frame();
     }

@@ -40,9 +40,9 @@ public class MenuTests : HostTest
     public void LeaderboardOverlayPrintsTheBestScores()
     {
         Program.Start(SceneNames.MAIN_MENU);
+        Assert.Matches("leaderboards: OverallPoints best \\d+, HighGame best \\d+", Run("wait 1.2", "click LeaderboardsButton"));
         UserProfile.Instance.SaveUserGameData(1, 99999);
-        string shown = Run("wait 1.2", "click LeaderboardsButton");
-        Assert.Contains("OverallPoints best 99999, HighGame best 99999", shown);
+        Assert.Contains("OverallPoints best 99999, HighGame best 99999", Run("click LeaderboardsButton"));
     }
 
     [Fact]

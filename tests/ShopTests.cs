@@ -55,7 +55,7 @@ public class ShopTests : HostTest
     {
         MenuWithCoins(2);
         Assert.Equal(new[] { "2000", "2", "2" }, new[] { Text("StatPoints"), Text("StatWins"), Text("StatCoins") });
-        Assert.Contains("achievements: win_1 ", Run("click Achievements"));
+        Assert.Matches("achievements: win_1 .*, unlock_5_backgrounds \\d", Run("click Achievements"));
         UserProfile.Instance.SaveUserGameData(1, 500);
         Assert.Equal("2500", Text("StatPoints"));
         Run("click CloseRewards", "wait 1");
