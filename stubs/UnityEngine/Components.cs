@@ -26,12 +26,9 @@ namespace UnityEngine.Audio
 {
     public class AudioMixer : Object
     {
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-
-        /// <summary>Keeps the value and logs it, as the sounds are logged.</summary>
+        /// <summary>Logs the value, as the sounds are logged.</summary>
         public bool SetFloat(string name, float value)
         {
-            floats[name] = value;
             Debug.Log("mixer " + this.name + ": " + name + " " + value);
             return true;
         }
