@@ -51,6 +51,11 @@ public class GameController : MonoBehaviour {
         checkForDupes();
     }
 
+    void OnDestroy(){
+        CardDropSlot.OnCardPlaced -= HandleCardPlaced;
+        DragAndDropItem.OnItemDragEndEvent -= handleItemDropped;
+    }
+
 
     public void ReshufffleRemainingCards(){
         shuffler.gameObject.SetActive(true);
@@ -194,8 +199,8 @@ public class GameController : MonoBehaviour {
     public void OnGameWon()
     {
         StopTimer();
-        // timer is dereferenced here even though StopTimer tolerates a null timer.
-        Debug.LogFormat("You win. Total time: {0}sec(s)", timer.Seconds());
-        gameOverController.Win(timer.Seconds());
+        ulong seconds = timer != null ? timer.Seconds() : 0;
+        Debug.LogFormat("You win. Total time: {0}sec(s)", seconds);
+        gameOverController.Win(seconds);
     }
 }

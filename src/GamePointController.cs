@@ -25,6 +25,12 @@ public class GamePointController : MonoBehaviour
         currentGamePoints.startingTotalPoints = UserProfile.Instance.getPoints();
     }
 
+    void OnDestroy()
+    {
+        CardDropSlot.OnItemPlaced -= HandleItemPlaced;
+        CardDropSlot.OnSlotCleared -= HandleSlotCleared;
+    }
+
     void HandleItemPlaced( CardDropSlot count)
     {
         currentGamePoints.itemsPlacedPoints +=  itemPlacedValue ;  

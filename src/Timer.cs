@@ -10,6 +10,7 @@ public class Timer : MonoBehaviour
 {
     private ulong seconds;
     private bool recording;
+    private bool pausedRecording;
 
     private bool keepalive = true;
 
@@ -25,17 +26,22 @@ public class Timer : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops counting while the app is paused and resumes when it comes back.
+    /// Stops counting while the app is paused and resumes when it comes back, if it was counting.
     /// </summary>
     void OnApplicationPause(bool paused)
     {
-        if (recording && paused)
+        lock (RECORDING_MUTEX)
         {
-            recording = false;
-        }
-        else if (!recording && !paused)
-        {
-            recording = true;
+            if (recording && paused)
+            {
+                recording = false;
+                pausedRecording = true;
+            }
+            else if (pausedRecording && !paused)
+            {
+                recording = true;
+                pausedRecording = false;
+            }
         }
     }
 
@@ -50,13 +56,13 @@ public class Timer : MonoBehaviour
     public void Reset()
     {
         StopRecording();
-        seconds = 0;
+        Interlocked.Exchange(ref seconds, 0);
         StartRecording();
     }
 
     public ulong Seconds()
     {
-        return seconds;
+        return Interlocked.Read(ref seconds);
     }
 
     private void Awake()
@@ -103,8 +109,8 @@ public class Timer : MonoBehaviour
 
             if (isRecording())
             {
-                // Only this thread writes seconds; Seconds() reads it without a lock.
-                ++seconds;
+                // Reset may zero seconds meanwhile, so both write it atomically.
+                Interlocked.Increment(ref seconds);
             }
         }
 

@@ -383,6 +383,8 @@ public class UserProfile : MonoBehaviour
 				Trollpants.CloudOnce.Achievements.win_50.Increment((double)wins,50,null);
 			if(!Trollpants.CloudOnce.Achievements.win_100.IsUnlocked)
 				Trollpants.CloudOnce.Achievements.win_100.Increment((double)wins,100,null);
+			if(!Trollpants.CloudOnce.Achievements.win_200.IsUnlocked)
+				Trollpants.CloudOnce.Achievements.win_200.Increment((double)wins,200,null);
 
 		}
 		//determin if increase in coins

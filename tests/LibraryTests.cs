@@ -40,6 +40,10 @@ public class LibraryTests : HostTest
         Run("resume");
         Thread.Sleep(1100);
         Assert.Equal(3UL, timer.Seconds());
+        timer.StopRecording();
+        Run("pause", "resume");
+        Thread.Sleep(1100);
+        Assert.Equal(3UL, timer.Seconds());
     }
 
     [Fact]

@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using System.Reflection;
 using Trollpants.CloudOnce;
 using UnityEngine;
 using UnityEngine.UI;
@@ -36,6 +38,9 @@ public class ShopTests : HostTest
         Assert.NotNull(Program.Find("FirstDragStep"));
     }
 
+    /// <summary>A static event's handlers; none may belong to an object of a scene that was left.</summary>
+    static Delegate Handlers(Type type, string name) => (Delegate)type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+
     [Fact]
     public void InGameSettingsAndRestart()
     {
@@ -46,6 +51,8 @@ public class ShopTests : HostTest
         Assert.NotNull(Program.Find("MainMenuButton"));
         Run("click CloseSettings", "wait 1", "click RestartButton", "wait 1");
         Assert.NotSame(game, Object<GameController>());
+        foreach (Delegate handlers in new Delegate[] { Handlers(typeof(CardDropSlot), "OnCardPlaced"), Handlers(typeof(DragAndDropItem), "OnItemDragEndEvent") })
+            Assert.All(handlers.GetInvocationList(), h => Assert.True((UnityEngine.Object)h.Target != null));
         Run("click SettingsButton", "wait 0.5", "click MainMenuButton", "wait 1.2");
         Assert.NotNull(Program.Find("CoinCount"));
     }
