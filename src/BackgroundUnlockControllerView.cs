@@ -43,7 +43,7 @@ public class BackgroundUnlockControllerView : MonoBehaviour
         {
             // Rebinds each item to the controller's entry with the same ID, which may be null if
             // the ID is gone.
-            item.bind(BackgroundUnlockController.Instance.getBackgroundLock(item.backgkroundUnlock.ID));
+            item.bind(BackgroundUnlockController.Instance.getBackgroundLock(item.backgroundUnlock.ID));
         }
     }
 
@@ -57,10 +57,10 @@ public class BackgroundUnlockControllerView : MonoBehaviour
 
         // Removes old items immediately so the new ones are not found alongside them in the same
         // frame.
-        BackgroundUnlockItem[] itemsA = itemViewport.GetComponentsInChildren<BackgroundUnlockItem>();
-        for (int i = 0; i < itemsA.Length; i++)
+        BackgroundUnlockItem[] items = itemViewport.GetComponentsInChildren<BackgroundUnlockItem>();
+        for (int i = 0; i < items.Length; i++)
         {
-            DestroyImmediate(itemsA[i].gameObject);
+            DestroyImmediate(items[i].gameObject);
         }
 
         foreach (BackgroundUnlock item in BackgroundUnlockController.Instance.getBackgroundUnlocks())
@@ -70,8 +70,8 @@ public class BackgroundUnlockControllerView : MonoBehaviour
             obj.transform.SetParent(itemViewport.transform);
             // Scale is reset to 1 after reparenting so items do not take on the viewport's scale.
             obj.transform.localScale = new Vector3(1, 1, 1);
-            BackgroundUnlockItem backgroundControll = obj.GetComponent<BackgroundUnlockItem>();
-            backgroundControll.bind(item);
+            BackgroundUnlockItem backgroundItem = obj.GetComponent<BackgroundUnlockItem>();
+            backgroundItem.bind(item);
         }
     }
 }

@@ -7,7 +7,7 @@ public class BackgroundUnlockItem : MonoBehaviour {
 	public delegate void ActiveBackgroundChanged();
 	public static event ActiveBackgroundChanged OnActiveBackgroundChanged;
 
-	public BackgroundUnlock backgkroundUnlock;
+	public BackgroundUnlock backgroundUnlock;
 
 	public Image i_background;
 	public GameObject lockedGO;
@@ -37,9 +37,9 @@ public class BackgroundUnlockItem : MonoBehaviour {
 	/// </summary>
 	public void bind(BackgroundUnlock bu){		
 		purchaseConfirmationGO.SetActive (false);
-		this.backgkroundUnlock = bu;
+		this.backgroundUnlock = bu;
 		if (!bound) {
-			this.i_background.sprite = backgkroundUnlock.background;
+			this.i_background.sprite = backgroundUnlock.background;
 		}
 		
 		lockedGO.SetActive(false);
@@ -47,24 +47,24 @@ public class BackgroundUnlockItem : MonoBehaviour {
 		
 		// Locked items show the price; unlocked items show the active marker only when they match
 		// the profile's active background.
-		if (!backgkroundUnlock.unlocked) {
+		if (!backgroundUnlock.unlocked) {
 			
 			lockedGO.SetActive(true);
 			
 			// purchaseable is only ever set true here, never reset, so once affordable it stays
 			// affordable for this item even after coins drop.
-			if(UserProfile.Instance.coins >= backgkroundUnlock.price){
+			if(UserProfile.Instance.coins >= backgroundUnlock.price){
 				purchaseable =true;
 			}
 			
-			t_purchaseCost.text = backgkroundUnlock.price+"";
+			t_purchaseCost.text = backgroundUnlock.price+"";
 			if(purchaseable){
 				t_purchaseCost.color = this.purchaseableColor;
 			}else{
 				t_purchaseCost.color = this.lockedColor;
 			}
 			
-		} else if(UserProfile.Instance.activeBackgroundID == backgkroundUnlock.ID){
+		} else if(UserProfile.Instance.activeBackgroundID == backgroundUnlock.ID){
 			activeGO.SetActive (true);
 			
 		}
@@ -76,8 +76,8 @@ public class BackgroundUnlockItem : MonoBehaviour {
 	/// Unlocked: make active, save, then rebind every sibling so only one shows the active marker.
 	/// </summary>
 	public void OnBackgroundClicked(){
-		if(backgkroundUnlock.unlocked){
-			UserProfile.Instance.activeBackgroundID = backgkroundUnlock.ID;
+		if(backgroundUnlock.unlocked){
+			UserProfile.Instance.activeBackgroundID = backgroundUnlock.ID;
 			UserProfile.Instance.SaveUserProfile();
 			this.GetComponentInParent<BackgroundUnlockControllerView>().updateAllBackgrounds();
 		} else if(purchaseable){
@@ -89,7 +89,7 @@ public class BackgroundUnlockItem : MonoBehaviour {
 	
 	public void showPurchaseConfirmation(){
 		purchaseConfirmationGO.SetActive (true);
-		t_purchaseConfirmation.text = "Are you sure you want to purchase for "+this.backgkroundUnlock.price+" coins?";
+		t_purchaseConfirmation.text = "Are you sure you want to purchase for "+this.backgroundUnlock.price+" coins?";
 	}
 	
 	public void OnCoinPurchaseNo(){
@@ -100,8 +100,8 @@ public class BackgroundUnlockItem : MonoBehaviour {
 	/// Re-checks coins because the balance may have changed since the confirmation opened.
 	/// </summary>
 	public void OnCoinPurchaseYes(){
-		if (UserProfile.Instance.coins >= this.backgkroundUnlock.price) {
-			UserProfile.Instance.completeCoinBackgroundPurchase(this.backgkroundUnlock.price,this.backgkroundUnlock.ID);
+		if (UserProfile.Instance.coins >= this.backgroundUnlock.price) {
+			UserProfile.Instance.completeCoinBackgroundPurchase(this.backgroundUnlock.price,this.backgroundUnlock.ID);
 			
 		}
 		

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Beehive : MonoBehaviour {
 
-	public List<Card> behiveDeck;
+	public List<Card> beehiveDeck;
 	public DragAndDropCell topCell;
 	public RectTransform stack;
 
@@ -19,7 +19,7 @@ public class Beehive : MonoBehaviour {
 
 	void HandleItemRemoved(DragAndDropItem item){
 		// The top card was dragged out; the next one takes its place.
-		behiveDeck.Remove(item.GetComponent<Card>());
+		beehiveDeck.Remove(item.GetComponent<Card>());
 		showTopCard();
 	}
 
@@ -29,7 +29,7 @@ public class Beehive : MonoBehaviour {
 	public void takeTop10(List<Card> cards){
 		foreach(Card c in cards){
 			if(c != null){
-				behiveDeck.Add(c);
+				beehiveDeck.Add(c);
 			}
 		}
 		repositionAfterReshuffle();
@@ -39,17 +39,17 @@ public class Beehive : MonoBehaviour {
 	/// Takes the top card off the pile; null when empty.
 	/// </summary>
 	public Card getTopCard(){
-		if(behiveDeck.Count == 0){
+		if(beehiveDeck.Count == 0){
 			return null;
 		}
-		Card c = behiveDeck[behiveDeck.Count - 1];
-		behiveDeck.Remove(c);
+		Card c = beehiveDeck[beehiveDeck.Count - 1];
+		beehiveDeck.Remove(c);
 		showTopCard();
 		return c;
 	}
 
 	public void repositionAfterReshuffle(){
-		foreach(Card c in behiveDeck){
+		foreach(Card c in beehiveDeck){
 			c.transform.SetParent(stack);
 			c.showCardBack();
 			c.GetComponent<Image>().raycastTarget = false;
@@ -59,8 +59,8 @@ public class Beehive : MonoBehaviour {
 	}
 
 	void showTopCard(){
-		if(behiveDeck.Count > 0){
-			Card c = behiveDeck[behiveDeck.Count - 1];
+		if(beehiveDeck.Count > 0){
+			Card c = beehiveDeck[beehiveDeck.Count - 1];
 			c.transform.SetParent(topCell.transform);
 			c.GetComponent<Image>().raycastTarget = true;
 			c.sendToPosition(Vector3.zero, false, true, false, 0.5f);
@@ -68,6 +68,6 @@ public class Beehive : MonoBehaviour {
 	}
 
 	public void clearGame(){
-		behiveDeck.Clear();
+		beehiveDeck.Clear();
 	}
 }

@@ -95,8 +95,8 @@ public class CardController : MonoBehaviour {
         List<Card> shuffled = new List<Card>();
         
         for(int i = 0; i < preshuffled.Count; i++){   
-            Card rand = workDeck[preshuffled[i]];
-            shuffled.Add(rand);
+            Card card = workDeck[preshuffled[i]];
+            shuffled.Add(card);
 
         }
 

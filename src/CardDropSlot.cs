@@ -17,10 +17,10 @@ public class CardDropSlot : MonoBehaviour
     private bool tutorialPause = false;
     private bool pendingReplace = false;
 
-    public delegate void ItemPlaced(CardDropSlot count);
+    public delegate void ItemPlaced(CardDropSlot slot);
     public static event ItemPlaced OnItemPlaced;
 
-    public delegate void SlotCleared(CardDropSlot count);
+    public delegate void SlotCleared(CardDropSlot slot);
     public static event SlotCleared OnSlotCleared;
 
     public delegate void DropInvalid();

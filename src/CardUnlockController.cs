@@ -104,11 +104,11 @@ public class CardUnlockController : MonoBehaviour {
 		}
 		
 		List<int> IDs = UserProfile.Instance.CardUnlockIDs;
-		foreach (CardUnlock su in cardUnlocks) {
+		foreach (CardUnlock cardUnlock in cardUnlocks) {
 			
 			for(int i=0;i<IDs.Count;i++){
-				if(IDs[i] == su.ID){
-					su.unlocked = true;
+				if(IDs[i] == cardUnlock.ID){
+					cardUnlock.unlocked = true;
 				}
 			}
 			

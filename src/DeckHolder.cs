@@ -100,37 +100,37 @@ public class DeckHolder : MonoBehaviour {
 		}
 		cardPlayed = false;
 
-		List<Card> c = workingCards.returnToDeck();
-		foreach(Card d in c){
-			if(d != null){
-				d.transform.SetParent(deckBottom.transform);
-				d.sendToPosition(Vector3.zero, false, false, false, 0.5f);
+		List<Card> cards = workingCards.returnToDeck();
+		foreach(Card card in cards){
+			if(card != null){
+				card.transform.SetParent(deckBottom.transform);
+				card.sendToPosition(Vector3.zero, false, false, false, 0.5f);
 
 			}
 		}
-		deck.AddRange(c);
+		deck.AddRange(cards);
 	}
 
 	public void reshuffleAll(Beehive beehive){
 		List<Card> tmpDeck = new List<Card>();
 
-		List<Card> wDeck = workingCards.returnToDeck();
-		foreach(Card d in wDeck){
-			if(d != null){
-				d.transform.SetParent(deckBottom.transform);
-				d.sendToPosition(Vector3.zero, false, false, false, 0.5f);
+		List<Card> workingDeck = workingCards.returnToDeck();
+		foreach(Card card in workingDeck){
+			if(card != null){
+				card.transform.SetParent(deckBottom.transform);
+				card.sendToPosition(Vector3.zero, false, false, false, 0.5f);
 
 			}
 		}
-		deck.AddRange(wDeck);
+		deck.AddRange(workingDeck);
 
-		tmpDeck.AddRange(beehive.behiveDeck);
+		tmpDeck.AddRange(beehive.beehiveDeck);
 		tmpDeck.AddRange(deck);
 		// The beehive keeps its previous card count after the reshuffle; the rest go back to the
 		// deck.
-		int i = beehive.behiveDeck.Count;
+		int beehiveCount = beehive.beehiveDeck.Count;
 
-		List<Card> d2 = new List<Card>();
+		List<Card> shuffled = new List<Card>();
 
 		while (tmpDeck.Count > 0){
           	int randomIndex = Random.Range(0, tmpDeck.Count);
@@ -139,24 +139,24 @@ public class DeckHolder : MonoBehaviour {
 			// skipped.
 			randomCard.showCardBack();
 			if(randomCard != null){
-				d2.Add(randomCard);
+				shuffled.Add(randomCard);
 			}
 			tmpDeck.Remove(randomCard);
 		}
 
-		List<Card> d3 = new List<Card>();
-		for(int j = 0; j < i; j++){
-			Card randomCard = d2[0];
-			if(randomCard != null){
-				d3.Add(randomCard);				
+		List<Card> beehiveCards = new List<Card>();
+		for(int j = 0; j < beehiveCount; j++){
+			Card card = shuffled[0];
+			if(card != null){
+				beehiveCards.Add(card);				
 			}
-			// Each pass removes d2's first element, so the beehive takes the first i cards of the
-			// shuffled order.
-			d2.Remove(randomCard);	
+			// Each pass removes the first shuffled card, so the beehive takes the first beehiveCount
+			// cards of the shuffled order.
+			shuffled.Remove(card);	
 		}
-		i = d3.Count;
-		beehive.behiveDeck = d3;
-		deck = new List<Card>(d2.ToArray());
+		beehiveCount = beehiveCards.Count;
+		beehive.beehiveDeck = beehiveCards;
+		deck = new List<Card>(shuffled.ToArray());
 
 	}
 
@@ -166,14 +166,14 @@ public class DeckHolder : MonoBehaviour {
 		if(deck.Count < 3){
 			returnWorkingDeck();
 		}
-		List<Card> workingDecks = new List<Card>();
+		List<Card> topCards = new List<Card>();
 		for(int i = 0; i < 3; i++){
 			Card c = getTopCard();
 			if(c != null){
-				workingDecks.Add(c);
+				topCards.Add(c);
 			}
 		}
-		workingCards.takeTop3(workingDecks);
+		workingCards.takeTop3(topCards);
 	}
 
 	private void buildDeck(){

@@ -30,9 +30,9 @@ public class DeckUnlockControllerView : MonoBehaviour {
 	/// Rebinds existing items in place using the controller's entries, without recreating them.
 	/// </summary>
 	public void updateAllCards(){
-		CardUnlockItem[] spriteItems = itemViewport.GetComponentsInChildren<CardUnlockItem> ();
+		CardUnlockItem[] items = itemViewport.GetComponentsInChildren<CardUnlockItem> ();
 
-		foreach (CardUnlockItem item in spriteItems) {
+		foreach (CardUnlockItem item in items) {
 			item.bind (CardUnlockController.Instance.getCardUnlock (item.cardUnlock.ID));
 		}
 	}
@@ -47,26 +47,26 @@ public class DeckUnlockControllerView : MonoBehaviour {
 				
 				
 				
-				CardUnlockItem[] spriteItems = itemViewport.GetComponentsInChildren<CardUnlockItem> ();
-				for (int i=0; i <spriteItems.Length; i++) {
-						GameObject.DestroyImmediate (spriteItems[i].gameObject);
+				CardUnlockItem[] items = itemViewport.GetComponentsInChildren<CardUnlockItem> ();
+				for (int i=0; i <items.Length; i++) {
+						GameObject.DestroyImmediate (items[i].gameObject);
 				}
 				
-				List<CardUnlock> sLst = CardUnlockController.Instance.getCardUnlocks ();
+				List<CardUnlock> cardUnlocks = CardUnlockController.Instance.getCardUnlocks ();
 		
 		
-				foreach (CardUnlock ss in sLst) {
+				foreach (CardUnlock cardUnlock in cardUnlocks) {
 		
-						GameObject newWord = GameObject.Instantiate (cardItemPrefab, Vector3.zero, Quaternion.identity) as GameObject;
-						newWord.transform.SetParent (itemViewport.transform);
+						GameObject obj = GameObject.Instantiate (cardItemPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+						obj.transform.SetParent (itemViewport.transform);
 						
 						// Reset scale after reparenting, since SetParent keeps world scale by
 						// default.
-						newWord.transform.localScale = new Vector3 (1f, 1f, 1f);
+						obj.transform.localScale = new Vector3 (1f, 1f, 1f);
 						
 						
-						CardUnlockItem siew = newWord.GetComponent<CardUnlockItem> ();
-						siew.bind (ss);
+						CardUnlockItem cardItem = obj.GetComponent<CardUnlockItem> ();
+						cardItem.bind (cardUnlock);
 				}
 	}
 

@@ -57,13 +57,13 @@ public class GameController : MonoBehaviour {
     }
 
 
-    public void ReshufffleRemainingCards(){
+    public void ReshuffleRemainingCards(){
         shuffler.gameObject.SetActive(true);
         List<Card> remainingStack = new List<Card>();
-        // reshuffleAll must come before the reads, since it replaces behiveDeck and deck.
+        // reshuffleAll must come before the reads, since it replaces beehiveDeck and deck.
         // getAllRemainingCards also returns the working set again, which can report a loss.
         deckHolder.reshuffleAll(behive);
-        remainingStack.AddRange(behive.behiveDeck);
+        remainingStack.AddRange(behive.beehiveDeck);
         remainingStack.AddRange(deckHolder.getAllRemainingCards());
         // Handlers unsubscribe themselves on completion so each shuffle fires once.
         shuffler.OnShuffleComplete += HandleReShuffleComplete;

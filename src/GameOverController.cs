@@ -139,7 +139,7 @@ public class GameOverController : MonoBehaviour
         else
         {
            
-            gameController.ReshufffleRemainingCards();
+            gameController.ReshuffleRemainingCards();
             losePanel.SetActive(false);
             this.gameObject.SetActive(false);
 

@@ -31,12 +31,12 @@ public class GamePointController : MonoBehaviour
         CardDropSlot.OnSlotCleared -= HandleSlotCleared;
     }
 
-    void HandleItemPlaced( CardDropSlot count)
+    void HandleItemPlaced( CardDropSlot slot)
     {
         currentGamePoints.itemsPlacedPoints +=  itemPlacedValue ;  
     }
 
-    void HandleSlotCleared( CardDropSlot count)
+    void HandleSlotCleared( CardDropSlot slot)
     {
         currentGamePoints.clearedSlotsPoints +=  slotClearedValue ;  
     }

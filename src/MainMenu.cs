@@ -85,9 +85,9 @@ public class MainMenu : MonoBehaviour {
 		if (settingsScreen != null)
 			return;
 			SFXManager.Instance.playMenuButton();
-		GameObject label  = GameObject.Instantiate(settingsPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject obj = GameObject.Instantiate(settingsPrefab, Vector3.zero, Quaternion.identity) as GameObject;
 
-		settingsScreen = label.GetComponent<SettingsScreen> ();
+		settingsScreen = obj.GetComponent<SettingsScreen> ();
 		// false hides the main-menu and restart buttons, which only make sense in game.
 		settingsScreen.init (false);
 	}

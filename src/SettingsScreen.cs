@@ -23,7 +23,7 @@ public class SettingsScreen : MonoBehaviour {
 	private void bindAudio(){
 		// Toggles show "on" when the sound is not muted.
 		this.t_sfx.isOn = UserProfile.Instance.isSFXMuted () ? false : true;
-		this.t_music.isOn = UserProfile.Instance.isMuicMuted () ? false : true;
+		this.t_music.isOn = UserProfile.Instance.isMusicMuted () ? false : true;
 		Debug.Log ("sfxMuted = "+ UserProfile.Instance.isSFXMuted ());
 
 	}

@@ -214,7 +214,7 @@ public class UserProfile : MonoBehaviour
 		return SFXMuted;
 	}
 
-	public bool isMuicMuted(){
+	public bool isMusicMuted(){
 
 		if (!isLoaded) {
 			loadProfile ();

@@ -25,7 +25,7 @@ public class LibraryTests : HostTest
         UserProfile again = new GameObject().AddComponent<UserProfile>();
         again.loadProfile();
         Assert.Equal(3, again.coins);
-        Assert.True(again.isMuicMuted());
+        Assert.True(again.isMusicMuted());
     }
 
     [Fact]

@@ -62,7 +62,7 @@ public class MenuTests : HostTest
         Assert.Equal(new[] { 0, 1 }, profile.CardUnlockIDs);
         Assert.Equal(new[] { 0, 1 }, profile.BackgroundUnlockIDs);
         Assert.True(profile.isSFXMuted());
-        Assert.True(profile.isMuicMuted());
+        Assert.True(profile.isMusicMuted());
         Assert.False(profile.firstGame);
     }
 

@@ -16,7 +16,7 @@ public class RoundTests : HostTest
     {
         StartRound(layout);
         Assert.All(Object<GameController>().slots, s => Assert.True(s.occupiedCount == 1 && IsFaceUp(Bottom(s))));
-        Assert.Equal(Enumerable.Repeat(false, 9).Append(true), Object<Beehive>().behiveDeck.Select(IsFaceUp));
+        Assert.Equal(Enumerable.Repeat(false, 9).Append(true), Object<Beehive>().beehiveDeck.Select(IsFaceUp));
         WorkingCards working = Object<WorkingCards>();
         Assert.Equal(new[] { false, false, true }, working.workingDeck.Select(IsFaceUp));
         Assert.All(new[] { "Deck1", "Deck2", "Deck3" }, d => Assert.False(IsFaceUp(Get<Card>("DeckHolder/" + d + "/Card(Clone)"))));
@@ -43,7 +43,7 @@ public class RoundTests : HostTest
         Beehive beehive = Object<Beehive>();
         Run("drag red_spade_A Slot1/Cell2");
         Assert.Equal("red_spade_K", Bottom(Slot(2)).sprite.name);
-        Assert.Equal(9, beehive.behiveDeck.Count);
+        Assert.Equal(9, beehive.beehiveDeck.Count);
 
         while (beehive.getTopCard() is Card c)
             UnityEngine.Object.DestroyImmediate(c.gameObject);

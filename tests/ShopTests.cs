@@ -29,7 +29,7 @@ public class ShopTests : HostTest
         Assert.Contains("mixer SFXMixer: SFXVolume -100", Run("click Sound", "click Music", "click CloseSettings", "wait 1"));
         Assert.Null(Program.Find("Settings(Clone)"));
         Assert.True(UserProfile.Instance.isSFXMuted());
-        Assert.True(UserProfile.Instance.isMuicMuted());
+        Assert.True(UserProfile.Instance.isMusicMuted());
 
         Run("click SettingsButton", "wait 0.5");
         Assert.False(Get<Toggle>("Sound").isOn);
