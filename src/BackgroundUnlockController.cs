@@ -81,8 +81,7 @@ public class BackgroundUnlockController : MonoBehaviour
     /// </summary>
     public BackgroundUnlock getBackgroundLock(int ID)
     {
-        BackgroundUnlock value =backgroundUnlocks.Where(cs => cs.ID == ID).FirstOrDefault();
-        return value;
+        return backgroundUnlocks.Where(cs => cs.ID == ID).FirstOrDefault();
     }
 
     public void init()
@@ -102,8 +101,7 @@ public class BackgroundUnlockController : MonoBehaviour
             UserProfile.Instance.loadProfile();
         }
 
-        BackgroundUnlock value = backgroundUnlocks.Where(cs => cs.ID == UserProfile.Instance.activeBackgroundID).FirstOrDefault();
-        return value;
+        return backgroundUnlocks.Where(cs => cs.ID == UserProfile.Instance.activeBackgroundID).FirstOrDefault();
     }
 
     /// <summary>

@@ -77,8 +77,7 @@ public class CardUnlockController : MonoBehaviour {
 	/// Returns null when no entry has the ID.
 	/// </summary>
 	public CardUnlock getCardUnlock(int ID){
-		CardUnlock cardUnlock = cardUnlocks.Where(cs => cs.ID==ID).FirstOrDefault();
-		return cardUnlock;
+		return cardUnlocks.Where(cs => cs.ID==ID).FirstOrDefault();
 	}
 	
 	
@@ -90,8 +89,7 @@ public class CardUnlockController : MonoBehaviour {
 			UserProfile.Instance.loadProfile();
 		}
 		
-		CardUnlock cardUnlock = cardUnlocks.Where(cs => cs.ID==UserProfile.Instance.activeCardID).FirstOrDefault();
-		return cardUnlock;
+		return cardUnlocks.Where(cs => cs.ID==UserProfile.Instance.activeCardID).FirstOrDefault();
 	}
 	
 	/// <summary>

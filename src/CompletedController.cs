@@ -31,7 +31,7 @@ public class CompletedController : MonoBehaviour {
 		foreach(Card c in cards){
 			c.transform.SetParent(completedItem[cardValue].transform);
 			c.sendToPosition(Vector3.zero, false, false, false, 0.5f);
-			LeanTween.scale(c.gameObject.GetComponent<RectTransform>(), new Vector3(0, 0, 0), .7f).setOnComplete(()=>{c.gameObject.SetActive(false);});
+			LeanTween.scale(c.gameObject.GetComponent<RectTransform>(), Vector3.zero, .7f).setOnComplete(()=>{c.gameObject.SetActive(false);});
 		}
 	}
 

@@ -154,9 +154,8 @@ public class DeckHolder : MonoBehaviour {
 			// cards of the shuffled order.
 			shuffled.Remove(card);	
 		}
-		beehiveCount = beehiveCards.Count;
 		beehive.beehiveDeck = beehiveCards;
-		deck = new List<Card>(shuffled.ToArray());
+		deck = shuffled;
 
 	}
 
@@ -181,30 +180,30 @@ public class DeckHolder : MonoBehaviour {
 			RectTransform r = deck[2].GetComponent<RectTransform>();
       		r.SetParent(slot1.transform);
        		r.localScale = new Vector3(1, 1, 1);
-		    deck[2].GetComponent<Card>().sendToPosition(Vector3.zero, false, false, false, 0.5f);
+		    deck[2].sendToPosition(Vector3.zero, false, false, false, 0.5f);
 			r = deck[1].GetComponent<RectTransform>();
       		r.SetParent(slot2.transform);
        		r.localScale = new Vector3(1, 1, 1);
-		   deck[1].GetComponent<Card>().sendToPosition(Vector3.zero, false, false, false, 0.5f);
+		   deck[1].sendToPosition(Vector3.zero, false, false, false, 0.5f);
 			r = deck[0].GetComponent<RectTransform>();
       		r.SetParent(slot3.transform);
        		r.localScale = new Vector3(1, 1, 1);
-		    deck[0].GetComponent<Card>().sendToPosition(Vector3.zero, false, false, false, 0.5f);
+		    deck[0].sendToPosition(Vector3.zero, false, false, false, 0.5f);
 
 		}else if(deck.Count > 1){
 			RectTransform r = deck[1].GetComponent<RectTransform>();
       		r.SetParent(slot1.transform);
        		r.localScale = new Vector3(1, 1, 1);
-		   deck[1].GetComponent<Card>().sendToPosition(Vector3.zero, false, false, false, 0.5f);
+		   deck[1].sendToPosition(Vector3.zero, false, false, false, 0.5f);
 			r = deck[0].GetComponent<RectTransform>();
       		r.SetParent(slot2.transform);
        		r.localScale = new Vector3(1, 1, 1);
-		   deck[0].GetComponent<Card>().sendToPosition(Vector3.zero, false, false, false, 0.5f);
+		   deck[0].sendToPosition(Vector3.zero, false, false, false, 0.5f);
 		}else if(deck.Count > 0){
 			RectTransform r = deck[0].GetComponent<RectTransform>();
       		r.SetParent(slot1.transform);
        		r.localScale = new Vector3(1, 1, 1);
-		   deck[0].GetComponent<Card>().sendToPosition(Vector3.zero, false, false, false, 0.5f);
+		   deck[0].sendToPosition(Vector3.zero, false, false, false, 0.5f);
 		}
 	}
 }

@@ -29,7 +29,7 @@ public class GameController : MonoBehaviour {
 	
 	void Awake () {
         // The tutorial flag is consumed on read, so it runs only for the launch that set it.
-        doTutorial = (PlayerPrefs.GetInt("doTutorial", 0) > 0) ? true : false;
+        doTutorial = PlayerPrefs.GetInt("doTutorial", 0) > 0;
 
         PlayerPrefs.SetInt("doTutorial", 0);
         PlayerPrefs.Save();
@@ -169,8 +169,7 @@ public class GameController : MonoBehaviour {
     void GetTimerReference()
     {
 
-        GameObject timerObject = null;
-        timerObject = GameObject.FindWithTag("Timer");
+        GameObject timerObject = GameObject.FindWithTag("Timer");
         if (timerObject == null)
         {
             Debug.LogWarning("Unable to locate Timer object in scene...");

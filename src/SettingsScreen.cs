@@ -22,8 +22,8 @@ public class SettingsScreen : MonoBehaviour {
 	
 	private void bindAudio(){
 		// Toggles show "on" when the sound is not muted.
-		this.t_sfx.isOn = UserProfile.Instance.isSFXMuted () ? false : true;
-		this.t_music.isOn = UserProfile.Instance.isMusicMuted () ? false : true;
+		this.t_sfx.isOn = !UserProfile.Instance.isSFXMuted ();
+		this.t_music.isOn = !UserProfile.Instance.isMusicMuted ();
 		Debug.Log ("sfxMuted = "+ UserProfile.Instance.isSFXMuted ());
 
 	}
@@ -53,13 +53,13 @@ public class SettingsScreen : MonoBehaviour {
 		SFXManager.Instance.playMenuButton ();
 		// Store the mute flag in the profile first, then apply it to the audio manager from the
 		// stored value.
-		UserProfile.Instance.muteSFX (t_sfx.isOn ? false : true);
+		UserProfile.Instance.muteSFX (!t_sfx.isOn);
 		SFXManager.Instance.muteSFX (UserProfile.Instance.isSFXMuted());
 	}
 
 	public void OnMusicChanged(){
 		SFXManager.Instance.playMenuButton ();
-		UserProfile.Instance.muteMusic (t_music.isOn ? false : true);
+		UserProfile.Instance.muteMusic (!t_music.isOn);
 	}
 
 	public void onCloseClicked(){

@@ -36,7 +36,7 @@ public class Shuffler : MonoBehaviour
         {
             card.gameObject.transform.SetParent(startPosition.transform);
 
-            card.sendToPosition(startPosition.GetComponent<RectTransform>().anchoredPosition, true);
+            card.sendToPosition(startPosition.anchoredPosition, true);
             card.turnOnPhysics();
             card.MoveIt();
         }

@@ -376,15 +376,15 @@ public class UserProfile : MonoBehaviour
 
 		if(win > 0){
 			if(!Trollpants.CloudOnce.Achievements.win_1.IsUnlocked)
-				Trollpants.CloudOnce.Achievements.win_1.Increment((double)wins,1,null);
+				Trollpants.CloudOnce.Achievements.win_1.Increment(wins,1,null);
 			if(!Trollpants.CloudOnce.Achievements.win_10.IsUnlocked)
-				Trollpants.CloudOnce.Achievements.win_10.Increment((double)wins,10,null);
+				Trollpants.CloudOnce.Achievements.win_10.Increment(wins,10,null);
 			if(!Trollpants.CloudOnce.Achievements.win_50.IsUnlocked)
-				Trollpants.CloudOnce.Achievements.win_50.Increment((double)wins,50,null);
+				Trollpants.CloudOnce.Achievements.win_50.Increment(wins,50,null);
 			if(!Trollpants.CloudOnce.Achievements.win_100.IsUnlocked)
-				Trollpants.CloudOnce.Achievements.win_100.Increment((double)wins,100,null);
+				Trollpants.CloudOnce.Achievements.win_100.Increment(wins,100,null);
 			if(!Trollpants.CloudOnce.Achievements.win_200.IsUnlocked)
-				Trollpants.CloudOnce.Achievements.win_200.Increment((double)wins,200,null);
+				Trollpants.CloudOnce.Achievements.win_200.Increment(wins,200,null);
 
 		}
 		//determin if increase in coins
@@ -403,12 +403,12 @@ public class UserProfile : MonoBehaviour
 	
 		//set the "rounded" values for the next and previous coin amounts
 		
-		prevCoinPointAmount = ((int)(Mathf.Floor ((float)(currentPointsValue / pointsForCoin)  ))) * pointsForCoin ;
+		prevCoinPointAmount = currentPointsValue / pointsForCoin * pointsForCoin;
 
 		
 		// From 2,450 points to 3,100, prevCoinPointAmount is 2,000 and nextCoinPointAmount is
 		// 4,000.
-		nextCoinPointAmount = ((int)(Mathf.Floor ((float)(	 this.points / pointsForCoin)  ))) * pointsForCoin + pointsForCoin ;		
+		nextCoinPointAmount = this.points / pointsForCoin * pointsForCoin + pointsForCoin;		
 		//save data and submit scores to the leaderboards
 
 		SaveUserProfile(true);

@@ -110,7 +110,7 @@ public class WorkingCards : MonoBehaviour
             RectTransform rt = workingDeck[workingDeck.Count - 3].GetComponent<RectTransform>();
             rt.SetParent(slot1.transform);
             rt.localScale = new Vector3(1, 1, 1);
-            Card card = workingDeck[workingDeck.Count - 3].GetComponent<Card>();
+            Card card = workingDeck[workingDeck.Count - 3];
             card.showCardBack();
             card.sendToPosition(Vector3.zero, false, false);
 
@@ -121,7 +121,7 @@ public class WorkingCards : MonoBehaviour
             rt = workingDeck[workingDeck.Count - 2].GetComponent<RectTransform>();
             rt.SetParent(slot2.transform);
             rt.localScale = new Vector3(1, 1, 1);
-            card = workingDeck[workingDeck.Count - 2].GetComponent<Card>();
+            card = workingDeck[workingDeck.Count - 2];
             card.showCardBack();
             card.sendToPosition(Vector3.zero, false, false);
 
@@ -131,7 +131,7 @@ public class WorkingCards : MonoBehaviour
             rt = workingDeck[workingDeck.Count - 1].GetComponent<RectTransform>();
             rt.SetParent(slot3.transform);
             rt.localScale = new Vector3(1, 1, 1);
-            card = workingDeck[workingDeck.Count - 1].GetComponent<Card>();
+            card = workingDeck[workingDeck.Count - 1];
             card.sendToPosition(Vector3.zero, false, true);
 
             slot3.GetComponent<DragAndDropCell>().cellType = DragAndDropCell.CellType.DragOnly;
@@ -147,7 +147,7 @@ public class WorkingCards : MonoBehaviour
             RectTransform rt = workingDeck[workingDeck.Count - 2].GetComponent<RectTransform>();
             rt.SetParent(slot1.transform);
             rt.localScale = new Vector3(1, 1, 1);
-            Card card = workingDeck[workingDeck.Count - 2].GetComponent<Card>();
+            Card card = workingDeck[workingDeck.Count - 2];
             card.sendToPosition(Vector3.zero, false, false);
 
             card.showCardBack();
@@ -161,7 +161,7 @@ public class WorkingCards : MonoBehaviour
             rt = workingDeck[workingDeck.Count - 1].GetComponent<RectTransform>();
             rt.SetParent(slot2.transform);
             rt.localScale = new Vector3(1, 1, 1);
-            card = workingDeck[workingDeck.Count - 1].GetComponent<Card>();
+            card = workingDeck[workingDeck.Count - 1];
             card.sendToPosition(Vector3.zero, false, true);
 
 
@@ -179,7 +179,7 @@ public class WorkingCards : MonoBehaviour
             RectTransform rt = workingDeck[workingDeck.Count - 1].GetComponent<RectTransform>();
             rt.SetParent(slot1.transform);
             rt.localScale = new Vector3(1, 1, 1);
-            Card card = workingDeck[workingDeck.Count - 1].GetComponent<Card>();
+            Card card = workingDeck[workingDeck.Count - 1];
             card.sendToPosition(Vector3.zero, false, true);
 
 
