@@ -403,12 +403,12 @@ public class UserProfile : MonoBehaviour
 	
 		//set the "rounded" values for the next and previous coin amounts
 		
-		prevCoinPointAmount = currentPointsValue / pointsForCoin * pointsForCoin;
+		prevCoinPointAmount = prevCoins * pointsForCoin;
 
 		
 		// From 2,450 points to 3,100, prevCoinPointAmount is 2,000 and nextCoinPointAmount is
 		// 4,000.
-		nextCoinPointAmount = this.points / pointsForCoin * pointsForCoin + pointsForCoin;		
+		nextCoinPointAmount = nowCoins * pointsForCoin + pointsForCoin;		
 		//save data and submit scores to the leaderboards
 
 		SaveUserProfile(true);
